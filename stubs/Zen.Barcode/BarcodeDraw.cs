@@ -15,24 +15,17 @@ namespace Zen.Barcode
     {
         public static BarcodeDraw GetSymbology(BarcodeSymbology symbology)
         {
-            return new BarcodeDraw(BarcodeFormat.CODE_128);
+            return new BarcodeDraw();
         }
     }
 
     public class BarcodeDraw
     {
-        private BarcodeFormat _format;
-
-        internal BarcodeDraw(BarcodeFormat format)
-        {
-            _format = format;
-        }
-
         public Image Draw(string text, int maxBarHeight)
         {
             BarcodeWriter writer = new BarcodeWriter
             {
-                Format = _format,
+                Format = BarcodeFormat.CODE_128,
                 Options = new EncodingOptions { Height = maxBarHeight, Margin = 0, PureBarcode = true }
             };
             return writer.Write(text);
