@@ -271,9 +271,16 @@ namespace WinPrinting
 
                     e.Graphics.DrawString("Claim Point : " + this._claimPoint.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += intOffset_Smallultra;
-                    e.Graphics.DrawString("Commi Point : " + this._totalCommiPoint.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
+                    if (this._PrintOptrCommi)
+                    {
+                        e.Graphics.DrawString("Commi Point : " + this._totalCommiPoint.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
+                        yoffset += intOffset_Smallultra;
+                    }
+                    e.Graphics.DrawString("Bonus Point : " + this._totalBonusPoint.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += intOffset_Smallultra;
                     e.Graphics.DrawString("NTP Point : " + this._totalNTP.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
+                    yoffset += intOffset_Smallultra;
+                    e.Graphics.DrawString("Balance : " + this._RetailerBalance.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += intOffset_Smallultra;
                     e.Graphics.DrawString("Report As On : " + this._reportTime.ToString("dd/MM/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     break;

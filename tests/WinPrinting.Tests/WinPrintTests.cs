@@ -50,7 +50,7 @@ namespace WinPrinting.Tests
         [Fact]
         public void PrintSaleReport_PrintsTotals()
         {
-            string text = Print(() => _winPrint.PrintSaleReport("LUCKY", "R001", "Corner Shop", new DateTime(2026, 12, 1), new DateTime(2026, 12, 10), 1500, 900, 250, 75, 10, 525, _drawTime, ""));
+            string text = Print(() => _winPrint.PrintSaleReport("LUCKY", "R001", "Corner Shop", new DateTime(2026, 12, 1), new DateTime(2026, 12, 10), 1500, 900, 250, 75, 10, 525, _drawTime, "", true, 340));
 
             Assert.Contains("RETAILER SALE REPORT", text);
             Assert.Contains("Retailer Name : R001", text);
@@ -61,7 +61,14 @@ namespace WinPrinting.Tests
             Assert.Contains("Claim Point : 250", text);
             Assert.Contains("Commi Point : 75", text);
             Assert.Contains("NTP Point : 525", text);
+            Assert.Contains("Bonus Point : 10", text);
+            Assert.Contains("Balance : 340", text);
             Assert.Contains("Report As On : 11/12/2026 10:30:00 AM", text);
+
+            text = Print(() => _winPrint.PrintSaleReport("LUCKY", "R001", "Corner Shop", new DateTime(2026, 12, 1), new DateTime(2026, 12, 10), 1500, 900, 250, 75, 10, 525, _drawTime, "", false));
+
+            Assert.DoesNotContain("Commi Point", text);
+            Assert.Contains("NTP Point : 525", text);
         }
 
         [Fact]
