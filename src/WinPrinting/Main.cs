@@ -286,35 +286,35 @@ namespace WinPrinting
                     break;
 
                 case ReportType.TicketPrint:
-                    e.Graphics.DrawString("Game Name : " + this._drawName, this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
+                    e.Graphics.DrawString("Game Name : " + this._drawName, this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += this.intOffset_Smallultra;
-                    e.Graphics.DrawString("Terminal : " + this._terminalName, this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
+                    e.Graphics.DrawString("Terminal : " + this._terminalName, this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += this.intOffset_Smallultra;
-                    e.Graphics.DrawString("Game ID : " + this._gameID.ToString(), this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
+                    e.Graphics.DrawString("Game ID : " + this._gameID.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += this.intOffset_Smallultra;
-                    e.Graphics.DrawString("Ticket ID : " + this._barcode, this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
+                    e.Graphics.DrawString("Ticket ID : " + this._barcode, this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += intOffset_Smallultra;
-                    e.Graphics.DrawString("Draw Time : " + this._drawTime.ToString("dd-MM-yyyy hh:mm tt"), this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
+                    e.Graphics.DrawString("Draw Time : " + this._drawTime.ToString("dd-MM-yyyy hh:mm tt"), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += this.intOffset_Smallultra;
-                    e.Graphics.DrawString("Ticket Time : " + this._ticketTime.ToString("dd-MM-yyyy hh:mm:ss tt"), this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
+                    e.Graphics.DrawString("Ticket Time : " + this._ticketTime.ToString("dd-MM-yyyy hh:mm:ss tt"), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += this.intOffset_Smallultra;
-                    e.Graphics.DrawString("Total Point : " + this._totalSalePoint.ToString(), this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
+                    e.Graphics.DrawString("Total Point : " + this._totalSalePoint.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += this.intOffset_Smallultra;
                     int PointxDistance = 50;
                     int QntyxDistance = 15;
 
                     if (this._DoubleRow)
                     {
-                        e.Graphics.DrawString("Item", this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
-                        e.Graphics.DrawString("point", this._printFontReportDatas, Brushes.Black, (float)(xoffset + PointxDistance), (float)yoffset);
+                        e.Graphics.DrawString("Item", this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
+                        e.Graphics.DrawString("point", this._printFontReportDatas, Brushes.Black, xoffset + PointxDistance, yoffset);
 
-                        e.Graphics.DrawString("Item", this._printFontReportDatas, Brushes.Black, (float)(xoffset + PointxDistance * 2), (float)yoffset);
-                        e.Graphics.DrawString("point", this._printFontReportDatas, Brushes.Black, (float)(xoffset + PointxDistance * 3), (float)yoffset);
+                        e.Graphics.DrawString("Item", this._printFontReportDatas, Brushes.Black, xoffset + PointxDistance * 2, yoffset);
+                        e.Graphics.DrawString("point", this._printFontReportDatas, Brushes.Black, xoffset + PointxDistance * 3, yoffset);
                     }
                     else
                     {
-                        e.Graphics.DrawString("Item", this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
-                        e.Graphics.DrawString("point", this._printFontReportDatas, Brushes.Black, (float)(xoffset + PointxDistance + PointxDistance), (float)yoffset);
+                        e.Graphics.DrawString("Item", this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
+                        e.Graphics.DrawString("point", this._printFontReportDatas, Brushes.Black, xoffset + PointxDistance + PointxDistance, yoffset);
                     }
 
                     yoffset += this.intOffset_Small;
@@ -325,13 +325,13 @@ namespace WinPrinting
                     {
                         for (int i = 0; i < TotalItems; i = i + 2)
                         {
-                            e.Graphics.DrawString(this._details[i].Item, this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
-                            e.Graphics.DrawString(this._details[i].Point, this._printFontReportDatas, Brushes.Black, (float)(xoffset + (float)PointxDistance), (float)yoffset);
+                            e.Graphics.DrawString(this._details[i].Item, this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
+                            e.Graphics.DrawString(this._details[i].Point, this._printFontReportDatas, Brushes.Black, xoffset + PointxDistance, yoffset);
 
                             if (i < TotalItems - 1)
                             {
-                                e.Graphics.DrawString(this._details[i + 1].Item, this._printFontReportDatas, Brushes.Black, (float)(xoffset + PointxDistance * 2), (float)yoffset);
-                                e.Graphics.DrawString(this._details[i + 1].Point, this._printFontReportDatas, Brushes.Black, (float)(xoffset + PointxDistance * 2 + (float)PointxDistance), (float)yoffset);
+                                e.Graphics.DrawString(this._details[i + 1].Item, this._printFontReportDatas, Brushes.Black, xoffset + PointxDistance * 2, yoffset);
+                                e.Graphics.DrawString(this._details[i + 1].Point, this._printFontReportDatas, Brushes.Black, xoffset + PointxDistance * 2 + PointxDistance, yoffset);
                             }
 
                             yoffset += this.intOffset_Smallultra;
@@ -341,8 +341,8 @@ namespace WinPrinting
                     {
                         for (int i = 0; i < TotalItems; i++)
                         {
-                            e.Graphics.DrawString(this._details[i].Item, this._printFontReportDatas, Brushes.Black, (float)xoffset, (float)yoffset);
-                            e.Graphics.DrawString(this._details[i].Point, this._printFontReportDatas, Brushes.Black, (float)(xoffset + PointxDistance + PointxDistance), (float)yoffset);
+                            e.Graphics.DrawString(this._details[i].Item, this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
+                            e.Graphics.DrawString(this._details[i].Point, this._printFontReportDatas, Brushes.Black, xoffset + PointxDistance + PointxDistance, yoffset);
                             yoffset += this.intOffset_Small;
                         }
                     }
