@@ -180,7 +180,7 @@ namespace WinPrinting
         private void printHandler(object sender, PrintPageEventArgs e)
         {
             int xoffset = intMargin, yoffset = intMargin;
-            SizeF headerSize, brandSixe;
+            SizeF headerSize, brandSize;
             if (!String.IsNullOrEmpty(_logo))
             {
                 Image logoimage = Image.FromFile(_logo);
@@ -192,8 +192,8 @@ namespace WinPrinting
             e.Graphics.DrawString("For Amusement Only", this._printFontReportDatas, Brushes.Black, (intDocumentSize - headerSize.Width) / 2, yoffset);
             yoffset += intOffset_Smallultra;
 
-            brandSixe = e.Graphics.MeasureString(_printBrandName, _printFontHeaderbrand);
-            e.Graphics.DrawString(_printBrandName, _printFontHeaderbrand, Brushes.Black, (intDocumentSize - brandSixe.Width) / 2, yoffset);
+            brandSize = e.Graphics.MeasureString(_printBrandName, _printFontHeaderbrand);
+            e.Graphics.DrawString(_printBrandName, _printFontHeaderbrand, Brushes.Black, (intDocumentSize - brandSize.Width) / 2, yoffset);
             yoffset += intOffset_Mediumbrand;
 
             switch (this._SelectedReport)
