@@ -301,7 +301,6 @@ namespace WinPrinting
                     e.Graphics.DrawString("Total Point : " + this._totalSalePoint.ToString(), this._printFontReportDatas, Brushes.Black, xoffset, yoffset);
                     yoffset += this.intOffset_Smallultra;
                     int PointxDistance = 50;
-                    int QntyxDistance = 15;
 
                     if (this._DoubleRow)
                     {
@@ -356,18 +355,18 @@ namespace WinPrinting
                         e.Graphics.DrawImage(img, (intDocumentSize - img.Width * 1.2f) / 2, yoffset, img.Width * 1.2f, img.Height);
                         yoffset += this.intBarcodeHeight;
                         yoffset += this.intOffset_Small;
-                        SizeF SizeAsPerMargin2 = e.Graphics.MeasureString(this._barcode, this._printBarcode);
-                        e.Graphics.DrawString(this._barcode, this._printBarcode, Brushes.Black, (intDocumentSize - SizeAsPerMargin2.Width) / 2, yoffset);
+                        SizeF barcodeTextSize = e.Graphics.MeasureString(this._barcode, this._printBarcode);
+                        e.Graphics.DrawString(this._barcode, this._printBarcode, Brushes.Black, (intDocumentSize - barcodeTextSize.Width) / 2, yoffset);
                         yoffset += this.intOffset_Smallultra;
                     }
 
-                    SizeF headerSize2 = e.Graphics.MeasureString("**Ticket not for sale**", this._printFontSmall);
-                    e.Graphics.DrawString("**Ticket not for sale**", this._printFontReportDatas, Brushes.Black, (intDocumentSize - headerSize2.Width) / 2, yoffset);
+                    headerSize = e.Graphics.MeasureString("**Ticket not for sale**", this._printFontSmall);
+                    e.Graphics.DrawString("**Ticket not for sale**", this._printFontReportDatas, Brushes.Black, (intDocumentSize - headerSize.Width) / 2, yoffset);
                     yoffset += intOffset_Smallultra;
                     if (this._DuplicatePrint)
                     {
-                        SizeF headerSize3 = e.Graphics.MeasureString("**DUPLICATE COPY**", this._printFontSmall);
-                        e.Graphics.DrawString("**DUPLICATE COPY**", this._printFontReportDatas, Brushes.Black, (intDocumentSize - headerSize3.Width) / 2, yoffset);
+                        headerSize = e.Graphics.MeasureString("**DUPLICATE COPY**", this._printFontSmall);
+                        e.Graphics.DrawString("**DUPLICATE COPY**", this._printFontReportDatas, Brushes.Black, (intDocumentSize - headerSize.Width) / 2, yoffset);
                     }
 
                     break;
