@@ -17,7 +17,7 @@ namespace WinPrinting
         private Font _printFontDetailsData = new Font("Arial", 9, FontStyle.Bold);
         private Font _printFontReportDatasBold = new Font("Arial", 9, FontStyle.Bold);
         private Font _printFontSmall = new Font("Arial", 7, FontStyle.Bold);
-        private Font _printBarcode = new Font("Arial", 9, FontStyle.Regular);
+        private Font _printFontBarcode = new Font("Arial", 9, FontStyle.Regular);
         private Font _printFontHeaderbrandtwo = new Font("Arial", 11, FontStyle.Regular);
 
         private int intMargin = 10;
@@ -355,8 +355,8 @@ namespace WinPrinting
                         e.Graphics.DrawImage(img, (intDocumentSize - img.Width * 1.2f) / 2, yoffset, img.Width * 1.2f, img.Height);
                         yoffset += this.intBarcodeHeight;
                         yoffset += this.intOffset_Small;
-                        SizeF barcodeTextSize = e.Graphics.MeasureString(this._barcode, this._printBarcode);
-                        e.Graphics.DrawString(this._barcode, this._printBarcode, Brushes.Black, (intDocumentSize - barcodeTextSize.Width) / 2, yoffset);
+                        SizeF barcodeTextSize = e.Graphics.MeasureString(this._barcode, this._printFontBarcode);
+                        e.Graphics.DrawString(this._barcode, this._printFontBarcode, Brushes.Black, (intDocumentSize - barcodeTextSize.Width) / 2, yoffset);
                         yoffset += this.intOffset_Smallultra;
                     }
 
